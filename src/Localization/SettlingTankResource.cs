@@ -1,0 +1,3 @@
+namespace Zalvotia.Ics.SettlingTank.Localization;
+
+public class SettlingTankResource;

@@ -1,0 +1,5 @@
+namespace Zalvotia.Ics.SettlingTank.Records.Etos;
+
+public class SettlingTankRecordEto;
+
+public class SettlingTankAlertRecordEto;

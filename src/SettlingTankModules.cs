@@ -1,0 +1,7 @@
+using Volo.Abp.Modularity;
+
+namespace Zalvotia.Ics.SettlingTank;
+
+public class SettlingTankDomainModule : AbpModule;
+
+public class SettlingTankApplicationContractsModule : AbpModule;
