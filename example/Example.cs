@@ -1,7 +1,5 @@
 #:project ../src/SettlingTank.csproj
-// Does the host's part: starts the module, grants the permissions named in the arguments,
-// creates a client for each line read and prints the whole list.
-using System;
+// The host's part: starts the module, grants the permissions in the arguments, adds a client per line read, lists all.
 using Microsoft.Extensions.DependencyInjection;
 using Volo.Abp;
 using Volo.Abp.Authorization;

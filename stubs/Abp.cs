@@ -1,4 +1,4 @@
-// Stand-ins for the ABP packages that are not served here (Ddd.Domain, MemoryDb, EventBus, Ddd.Application, AutoMapper, Authorization): the members this module calls.
+// Stand-ins for the ABP packages not served here: the members that this module calls.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -59,7 +59,7 @@ namespace Volo.Abp.Domain.Repositories
         public Task<List<T>> ToListAsync<T>(IQueryable<T> queryable) => Task.FromResult(queryable.ToList());
     }
 
-    public interface IRepository<TEntity, TKey> where TEntity : Entity<TKey>
+    public interface IRepository<TEntity, TKey>
     {
         IServiceProvider ServiceProvider { get; }
         AsyncQueryableExecuter AsyncExecuter => new();
@@ -83,6 +83,7 @@ namespace Volo.Abp.Domain.Repositories
 
         public async Task<TEntity> InsertAsync(TEntity entity)
         {
+            entity.Id = Equals(entity.Id, default(TKey)) ? (TKey)(object)Guid.NewGuid() : entity.Id;
             _entities.Add(entity);
             await PublishAsync(typeof(EntityCreatedEto<>), entity);
             return entity;
@@ -219,11 +220,10 @@ namespace Volo.Abp.Application.Services
         protected Task CheckPolicyAsync(string? policyName) =>
             string.IsNullOrEmpty(policyName) || ServiceProvider.GetRequiredService<PermissionChecker>().Granted.Contains(policyName)
                 ? Task.CompletedTask
-                : throw new AbpAuthorizationException($"Policy '{policyName}' is not granted.");
+                : throw new AbpAuthorizationException($"{policyName} is not granted");
     }
 
     public abstract class ReadOnlyAppService<TEntity, TEntityDto, TKey, TGetListInput> : ApplicationService, IReadOnlyAppService<TEntityDto, TKey, TGetListInput>
-        where TEntity : Entity<TKey>
         where TGetListInput : PagedAndSortedResultRequestDto
     {
         protected IRepository<TEntity, TKey> Repository { get; }
@@ -261,7 +261,6 @@ namespace Volo.Abp.Application.Services
 
     public abstract class CrudAppService<TEntity, TEntityDto, TKey, TGetListInput, TCreateInput, TUpdateInput>(IRepository<TEntity, TKey> repository)
         : ReadOnlyAppService<TEntity, TEntityDto, TKey, TGetListInput>(repository), ICrudAppService<TEntityDto, TKey, TGetListInput, TCreateInput, TUpdateInput>
-        where TEntity : Entity<TKey>
         where TGetListInput : PagedAndSortedResultRequestDto
     {
         protected virtual string? CreatePolicyName { get; set; }
@@ -271,9 +270,7 @@ namespace Volo.Abp.Application.Services
         public virtual async Task<TEntityDto> CreateAsync(TCreateInput input)
         {
             await CheckPolicyAsync(CreatePolicyName);
-            var entity = ObjectMapper.Map<TEntity>(input);
-            entity.Id = (TKey)(object)Guid.NewGuid();
-            return ObjectMapper.Map<TEntityDto>(await Repository.InsertAsync(entity));
+            return ObjectMapper.Map<TEntityDto>(await Repository.InsertAsync(ObjectMapper.Map<TEntity>(input)));
         }
 
         public virtual async Task<TEntityDto> UpdateAsync(TKey id, TUpdateInput input)
