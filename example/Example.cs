@@ -1,5 +1,4 @@
 #:project ../src/SettlingTank.csproj
-// The host's part: starts the module, grants the permissions in the arguments, adds a client per line read, lists all.
 using Microsoft.Extensions.DependencyInjection;
 using Volo.Abp;
 using Volo.Abp.Authorization;
