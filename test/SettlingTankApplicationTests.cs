@@ -101,8 +101,9 @@ public class SettlingTankApplicationTests : IDistributedEventHandler<EntityDelet
     [Fact]
     public async Task A_call_without_its_permission_is_refused()
     {
-        Get<PermissionChecker>().Granted.Remove("Ics.SettlingTank.SettlingTankClient.Delete");
+        Get<PermissionChecker>().Granted.ExceptWith(["Ics.SettlingTank.SettlingTankClient.Delete", "Ics.SettlingTank.SettlingTankRecord"]);
         await Assert.ThrowsAsync<AbpAuthorizationException>(() => Get<ISettlingTankClientAppService>().DeleteAsync(Guid.NewGuid()));
+        await Assert.ThrowsAsync<AbpAuthorizationException>(() => Get<ISettlingTankRecordAppService>().GetDayReportListAsync(new()));
     }
 
     [Fact]

@@ -31,6 +31,7 @@ public class SettlingTankRecordAppService : ReadOnlyAppService<SettlingTankRecor
 
     public async Task<ListResultDto<SettlingTankRecordReportDto>> GetDayReportListAsync(SettlingTankRecordReportRequestDto input)
     {
+        await CheckGetListPolicyAsync();
         var startTime = input.StartTime;
         var endTime = input.EndTime;
 
