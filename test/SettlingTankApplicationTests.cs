@@ -94,7 +94,7 @@ public class SettlingTankApplicationTests : IDistributedEventHandler<EntityDelet
     {
         var clientId = await AddRecordsAsync();
         var rows = (await Get<ISettlingTankRecordAppService>().GetDayReportListAsync(new() { ClientId = clientId, StartTime = Start, EndTime = Start.AddHours(2) })).Items;
-        Assert.Equal((5, Start.AddHours(2)), (rows.Count, rows[4].Time));
+        Assert.Equal((4, Start.AddHours(1.5)), (rows.Count, rows[3].Time));
         Assert.Equal((null, 7.3, 20.0, null, 6.8, null), (rows[0].ValueDO, rows[1].ValueDO, rows[1].TemperatureDO, rows[1].ValuePH, rows[2].ValuePH, rows[3].ValuePH));
     }
 

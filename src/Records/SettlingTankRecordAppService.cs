@@ -42,7 +42,7 @@ public class SettlingTankRecordAppService : ReadOnlyAppService<SettlingTankRecor
 
         var tempTime = input.StartTime;
         var diffTime = TimeSpan.FromMinutes(30);
-        while (tempTime <= endTime)
+        while (tempTime < endTime)
         {
             var dataArray = list.Where(x => x.ClientTime >= tempTime && x.ClientTime < tempTime.AddSeconds(diffTime.TotalSeconds));
             var doItem = dataArray.FirstOrDefault(x => x.DataType == SettlingTankDataType.HYONG_DI_DO);
