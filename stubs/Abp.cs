@@ -1,4 +1,4 @@
-// Stand-ins for the ABP packages not served here: the members that this module calls.
+// Stand-ins for the ABP packages not served here.
 using System;
 using System.Collections.Generic;
 using System.Linq;

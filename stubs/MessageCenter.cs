@@ -1,4 +1,4 @@
-// Stand-in for the product's MessageCenter module, which is not in this code: an empty module.
+// Stand-in for the product's MessageCenter module: an empty module.
 using Volo.Abp.Modularity;
 
 namespace Zalvotia.Ics.MessageCenter;
