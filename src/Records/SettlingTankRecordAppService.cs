@@ -63,7 +63,6 @@ public class SettlingTankRecordAppService : ReadOnlyAppService<SettlingTankRecor
                 data.CurrentPH = FormatFloat1(phItem.Current);
             }
 
-            data.Time = tempTime;
             result.Add(data);
 
             tempTime = tempTime.AddSeconds(diffTime.TotalSeconds);
