@@ -44,7 +44,7 @@ public class SettlingTankRecordAppService : ReadOnlyAppService<SettlingTankRecor
         var diffTime = TimeSpan.FromMinutes(30);
         while (tempTime < endTime)
         {
-            var dataArray = list.Where(x => x.ClientTime >= tempTime && x.ClientTime < tempTime.AddSeconds(diffTime.TotalSeconds));
+            var dataArray = list.Where(x => x.ClientTime >= tempTime && x.ClientTime < tempTime.Add(diffTime));
             var doItem = dataArray.FirstOrDefault(x => x.DataType == SettlingTankDataType.HYONG_DI_DO);
             var phItem = dataArray.FirstOrDefault(x => x.DataType == SettlingTankDataType.HYONG_DI_PH);
             SettlingTankRecordReportDto data = new SettlingTankRecordReportDto();
@@ -65,7 +65,7 @@ public class SettlingTankRecordAppService : ReadOnlyAppService<SettlingTankRecor
 
             result.Add(data);
 
-            tempTime = tempTime.AddSeconds(diffTime.TotalSeconds);
+            tempTime = tempTime.Add(diffTime);
         }
 
         return new ListResultDto<SettlingTankRecordReportDto>(result);
