@@ -1,4 +1,4 @@
-// Stand-in for the product's MessageCenter module: an empty module.
+// Stand-in for the product's MessageCenter module.
 using Volo.Abp.Modularity;
 
 namespace Zalvotia.Ics.MessageCenter;
